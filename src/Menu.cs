@@ -708,7 +708,7 @@ public class Menu : MonoBehaviour
 							soundScript.PlaySound (1, false, 1.0f);
 
 							IsMainNow = false;
-							Loading.LoadScene = 1;
+							Loading.LoadScene = 2;
 							level = 0;
 							Application.LoadLevel("LoadingScene");
 						}
