@@ -62,6 +62,7 @@ public class EndlessGameBtn : MonoBehaviour {//click到的按鈕會顯示是什�
 							// This restart only acts after game over; the pause-menu Restart below
 							// performs the same reset without that check.
 							if( EndlessGameControl.gameState == GameState.gameover ){
+								Time.timeScale = 1f;
 								GetComponent<GLDraw>().enabled = true;
 								// The high score is checked before score is zeroed so the finished
 								// run can count.
@@ -79,6 +80,7 @@ public class EndlessGameBtn : MonoBehaviour {//click到的按鈕會顯示是什�
 					}else{
 						if(buttonPressed.id == "Restart"){
 							soundScript.PlaySound(3, false , 1f);
+							Time.timeScale = 1f;
 							GetComponent<GLDraw>().enabled = true;
 							EndlessGameControl.CheckHighscore();
 							EndlessGameControl.score = 0;
