@@ -130,11 +130,9 @@ public class Texture2D : Object {
 }
 
 public class Material : Object {
-	public Shader shader;
 	public Texture2D mainTexture;
 
 	public Material(Shader shader) {
-		this.shader = shader;
 	}
 
 	public bool SetPass(int pass) {
