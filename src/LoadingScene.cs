@@ -32,8 +32,8 @@ public class LoadingScene : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		// Only one Delay runs at a time; Delay sets once again when it ends.
-		if (once) {
+		// Only one Delay runs at a time; Delay sets once again when it ends. None runs once the bar is full.
+		if (once && !finished) {
 			once = false;
 			StartCoroutine ("Delay", Random.Range (0.01f, 0.1f));
 		}

@@ -31,7 +31,7 @@ public class StartLoading : MonoBehaviour {
 		}
 	}
 	void FixedUpdate () {
-		if(once){
+		if(once&&!finished){
 			once=false;
 			StartCoroutine("Delay",Random.Range(0.01f,0.3f));
 		}
