@@ -849,6 +849,8 @@ public class Menu : MonoBehaviour
 								
 								IsMainNow = true;
 							}
+
+							IsPlaying = false;
 						}
 
 
