@@ -50,8 +50,8 @@ public class bubble : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		//if the state is "in", it means it the ball is in
-		if(CurrentState == "in")
+		//if the state is "in", it means it the ball is in; only the bubble that caught it has myball
+		if(CurrentState == "in" && myball != null)
 		{
 			// While the ball is inside, it follows the bubble's position and scale.
 			myball.gameObject.transform.position = transform.position;
