@@ -133,6 +133,8 @@ public class GLDraw: MonoBehaviour{
 			}
 		}
 		TempbaseTex.Apply();
+		// The working texture is no longer needed once copied.
+		Destroy(baseTex);
 		Vector3 WorldDot=camera.ScreenToWorldPoint(new Vector3(SmallXPoint.x-lineWidth/2,SmallYPoint.y-lineWidth/2,0));
 		GameObject NewSprite=Instantiate(SpritePrefab,
 			new Vector3(WorldDot.x,WorldDot.y,0),

@@ -34,7 +34,7 @@ public class destroy : MonoBehaviour
 			DestroyImmediate( transform.gameObject ) ;
 			m_bDestroy = true ;
 		}else{
-			r.color = new Color(126,126,126,1 - (Time.time - m_StartTime) / TimeOut);
+			r.color = new Color(126/255f,126/255f,126/255f,1 - (Time.time - m_StartTime) / TimeOut);
 		}		
 	}
 }
