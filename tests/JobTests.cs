@@ -56,6 +56,7 @@ public class JobTests : Play {
 		Assert.Contains("shown BgPic0", playing);
 		Assert.Contains("label: 49.90", playing);
 		Assert.Contains("sound 6 played looping", Run("click Pause", "click Pause_HomeBtn", "wait 0.1"));
+		Assert.Contains("sound 6 played looping", Run("click level2", "hit ball(Clone) goal(Clone)", "click HomeBtn", "wait 0.1"));
 	}
 
 	[Fact]
@@ -105,7 +106,8 @@ public class JobTests : Play {
 		Assert.Equal(start, ball.transform.position);
 		Run("move ball(Clone) 0 -9");
 		Assert.Equal(start, ball.transform.position);
-		Run("hit ball(Clone) bubble", "move bubble 2 2");
+		Object.Instantiate(Obj("bubble"), new Vector3(3f, -3f, 0f), Quaternion.identity);
+		Run("wait 0.02", "hit ball(Clone) bubble", "move bubble 2 2");
 		Assert.Equal(new Vector3(2f, 2f, 0f), ball.transform.position);
 		Run("hit bubble Ding_Collider");
 		Assert.Equal(start, ball.transform.position);
