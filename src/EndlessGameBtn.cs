@@ -42,7 +42,7 @@ public class EndlessGameBtn : MonoBehaviour {//click到的按鈕會顯示是什�
 			if( hit ){
 				if(hit.collider.gameObject.GetComponent<ButtonDefine>())
 				{
-					buttonPressed = (ButtonDefine)hit.collider.gameObject.GetComponent<ButtonDefine>(); 
+					buttonPressed = hit.collider.gameObject.GetComponent<ButtonDefine>(); 
 					if(!pause){
 						if(buttonPressed.id == "Pause"){
 							soundScript.PlaySound(3, false , 1f);

@@ -209,7 +209,7 @@ public class hud : MonoBehaviour {
 		 					// unlocked and clickable.
 		 					GameObject lockObj =  (item.transform.FindChild( "lock" )).gameObject; 
 							lockObj.SetActive(false);     //ロックをオフ
-		 					(item.GetComponent<BoxCollider2D>() as BoxCollider2D).enabled = true;
+		 					item.GetComponent<BoxCollider2D>().enabled = true;
 		
 						}
 						
@@ -221,7 +221,7 @@ public class hud : MonoBehaviour {
 		 						item = (LevelList.transform.FindChild("level" + (Menu.level +1).ToString() )).gameObject;
 		 						GameObject lockObj =  (item.transform.FindChild( "lock" )).gameObject; 
 								lockObj.SetActive(false);     //ロックをオフ
-		 						(item.GetComponent<BoxCollider2D>() as BoxCollider2D).enabled = true;
+		 						item.GetComponent<BoxCollider2D>().enabled = true;
 								PlayerPrefs.SetInt("level" + (Menu.level +1).ToString() , 4);							
 							}
 						}
