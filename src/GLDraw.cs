@@ -153,29 +153,27 @@ public class GLDraw: MonoBehaviour{
 		EnterOK=false;
 		yield return 0;
 	}
-	void Brush(Vector2 p1,Vector2 p2,float rad,float hardess,Color c,Texture2D tex){
+	void Brush(Vector2 p1,Vector2 p2,float rad,float hardness,Color c,Texture2D tex){
 			// Zero marks "no previous point", so a point exactly at the texture origin is also
 			// drawn as a lone dot.
 			if (p2 == Vector2.zero) {
 				p2 = p1;
 			}
-			PaintLine(p1, p2, rad, c, hardess,tex);
+			PaintLine(p1, p2, rad, c, hardness,tex);
 		}
 		
 		void PaintLine(Vector2 from, Vector2 to, float rad, Color col, float hardness,Texture2D tex)
 		{
-			// The names are swapped: minX/maxX hold y bounds and minY/maxY hold x bounds;
-			// GetPixels and SetPixels take them in x,y order accordingly.
-			float minX = Mathf.Clamp(Mathf.Min(from.y, to.y) - rad, 0, tex.height);
-			float minY = Mathf.Clamp(Mathf.Min(from.x, to.x) - rad, 0, tex.width);
-			float maxX = Mathf.Clamp(Mathf.Max(from.y, to.y) + rad, 0, tex.height);
-			float maxY = Mathf.Clamp(Mathf.Max(from.x, to.x) + rad, 0, tex.width);
-			float width = maxY - minY;
-			float height = maxX - minX;
+			float minY = Mathf.Clamp(Mathf.Min(from.y, to.y) - rad, 0, tex.height);
+			float minX = Mathf.Clamp(Mathf.Min(from.x, to.x) - rad, 0, tex.width);
+			float maxY = Mathf.Clamp(Mathf.Max(from.y, to.y) + rad, 0, tex.height);
+			float maxX = Mathf.Clamp(Mathf.Max(from.x, to.x) + rad, 0, tex.width);
+			float width = maxX - minX;
+			float height = maxY - minY;
 			// Pixels more than rad+1 from the segment are left untouched.
 			float maxSqrDist = (rad + 1) * (rad + 1);
-			Color[] block = tex.GetPixels((int)minY, (int)minX, (int)width, (int)height, 0);
-			Vector2 origin = new Vector2(minY, minX);
+			Color[] block = tex.GetPixels((int)minX, (int)minY, (int)width, (int)height, 0);
+			Vector2 origin = new Vector2(minX, minY);
 			for (int row = 0; row < height; row++)
 			{
 				for (int column = 0; column < width; column++)
