@@ -10,7 +10,7 @@ public class EndlessGameHUD : MonoBehaviour
 	float countTime;
 	float aspect;
 	
-	GUIStyle blueFont;
+	GUIStyle whiteFont;
 	GUIStyle blackFont;
 	GUIStyle SummaryFont;
 
@@ -35,15 +35,15 @@ public class EndlessGameHUD : MonoBehaviour
 	}
 	
 	void Start(){
-		blueFont = new GUIStyle();
+		whiteFont = new GUIStyle();
 		// Sizes are scaled against a 480-pixel-high screen; for example, at 960 pixels aspect is 2
 		// and a 40-point font becomes 80.
 		aspect = Screen.height/480f;
 		
-		blueFont.normal.background = null;
-		blueFont.normal.textColor = new Color(255f, 255f, 255f);
-		blueFont.fontSize = (int)(40*aspect);
-		blueFont.font = myfont;
+		whiteFont.normal.background = null;
+		whiteFont.normal.textColor = new Color(255f, 255f, 255f);
+		whiteFont.fontSize = (int)(40*aspect);
+		whiteFont.font = myfont;
 		
 		blackFont = new GUIStyle();
 		blackFont.normal.background = null;
@@ -109,13 +109,13 @@ public class EndlessGameHUD : MonoBehaviour
 			// Each value is drawn in black, then in white 5 scaled units lower, so the black copy
 			// reads as an outline above.
 			GUI.Label(new Rect(Screen.width/2-50*aspect,10*aspect,150*aspect,50*aspect), countTime.ToString("f2"), blackFont);
-			GUI.Label(new Rect(Screen.width/2-50*aspect,15*aspect,150*aspect,50*aspect), countTime.ToString("f2"), blueFont);
+			GUI.Label(new Rect(Screen.width/2-50*aspect,15*aspect,150*aspect,50*aspect), countTime.ToString("f2"), whiteFont);
 			
 			GUI.Label(new Rect(80*aspect,10*aspect,200*aspect,50*aspect), 	"Score: " + EndlessGameControl.score, blackFont);
-			GUI.Label(new Rect(80*aspect,15*aspect,200*aspect,50*aspect), 	"Score: " + EndlessGameControl.score, blueFont);
+			GUI.Label(new Rect(80*aspect,15*aspect,200*aspect,50*aspect), 	"Score: " + EndlessGameControl.score, whiteFont);
 			
 			GUI.Label(new Rect(Screen.width-230*aspect,10*aspect,200*aspect,50*aspect), "Best: " + EndlessGameControl.bestScore, blackFont);
-			GUI.Label(new Rect(Screen.width-230*aspect,15*aspect,200*aspect,50*aspect), "Best: " + EndlessGameControl.bestScore, blueFont);
+			GUI.Label(new Rect(Screen.width-230*aspect,15*aspect,200*aspect,50*aspect), "Best: " + EndlessGameControl.bestScore, whiteFont);
 		}
 		if(Summary){
 			// once is cleared only when Delay finishes a second later, so the numbers appear one

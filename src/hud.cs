@@ -18,7 +18,7 @@ public class hud : MonoBehaviour {
 
 	public Font myfont; 
 	public Font mySummaryfont; 
-	private GUIStyle blueFont;
+	private GUIStyle whiteFont;
 	private GUIStyle blackFont;
 	private GUIStyle SummaryFont;
 	private bool onceA = false;
@@ -38,14 +38,14 @@ public class hud : MonoBehaviour {
 	void Start () {
 		gameStarted = false;
 		Summary = false;
-		blueFont = new GUIStyle();
+		whiteFont = new GUIStyle();
 		// Layout and font sizes scale from a 480-pixel-high reference. For example, a 960-pixel
 		// screen gives 2, so fonts become 64.
 		aspect = Screen.height / 480.0f;
-	    blueFont.normal.background = null; 
-	    blueFont.normal.textColor = new Color(255.0f,255.0f,255.0f);
-	    blueFont.fontSize = (int)(32.0f*aspect); 
-		blueFont.font = myfont;
+	    whiteFont.normal.background = null; 
+	    whiteFont.normal.textColor = new Color(255.0f,255.0f,255.0f);
+	    whiteFont.fontSize = (int)(32.0f*aspect); 
+		whiteFont.font = myfont;
 		
 		blackFont = new GUIStyle();
 	    blackFont.normal.background = null; 
@@ -114,13 +114,13 @@ public class hud : MonoBehaviour {
         	// The black label sits 4*aspect lower and is drawn first, so the label drawn on top of
         	// it shows a shadow.
         	GUI.Label(new Rect(Screen.width/2 - 50*aspect,4*aspect, 150*aspect, 50*aspect), countTime.ToString("f2"), blackFont);
-    	    GUI.Label(new Rect(Screen.width/2 - 50*aspect,0*aspect, 150*aspect, 50*aspect), countTime.ToString("f2"), blueFont);
+    	    GUI.Label(new Rect(Screen.width/2 - 50*aspect,0*aspect, 150*aspect, 50*aspect), countTime.ToString("f2"), whiteFont);
 
 			GUI.Label(new Rect(80*aspect,4*aspect, 200*aspect, 50*aspect), "Score: "+ Menu.scores, blackFont);
-			GUI.Label(new Rect(80*aspect,0*aspect, 200*aspect, 50*aspect), "Score: "+ Menu.scores, blueFont);
+			GUI.Label(new Rect(80*aspect,0*aspect, 200*aspect, 50*aspect), "Score: "+ Menu.scores, whiteFont);
 
 			GUI.Label(new Rect(Screen.width - 200*aspect,4*aspect, 200*aspect, 50*aspect), "Level: "+ Menu.level, blackFont);
-			GUI.Label(new Rect(Screen.width - 200*aspect,0*aspect, 200*aspect, 50*aspect), "Level: "+ Menu.level, blueFont);
+			GUI.Label(new Rect(Screen.width - 200*aspect,0*aspect, 200*aspect, 50*aspect), "Level: "+ Menu.level, whiteFont);
 		}
 		
 		if(Summary)
