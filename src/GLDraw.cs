@@ -44,15 +44,13 @@ public class GLDraw: MonoBehaviour{
 		Vector2 mousePos=Input.mousePosition;	
 		if(Input.GetMouseButtonDown(0)){
 			tempList=new List<Vector2>();
-			Vector3 temppos=camera.ScreenToWorldPoint(new Vector3(mousePos.x,mousePos.y,0));
-			CurrMousePoint=temppos;
+			CurrMousePoint=camera.ScreenToWorldPoint(new Vector3(mousePos.x,mousePos.y,0));
 			PreMousePoint=CurrMousePoint;
 			EnterOK=false;
 			LineDistance=0;
 		}
 		if(Input.GetMouseButton(0)&&(!EnterOK)){	
-			Vector3 temppos=camera.ScreenToWorldPoint(new Vector3(mousePos.x,mousePos.y,0));	
-			CurrMousePoint=temppos;
+			CurrMousePoint=camera.ScreenToWorldPoint(new Vector3(mousePos.x,mousePos.y,0));
 			// Points closer than 0.2 world units are skipped to keep the list short, and no point
 			// is added once the gauge has reached zero.
 			if(PreMousePoint!=Vector3.zero&&Vector3.Distance(PreMousePoint,CurrMousePoint)>0.2f

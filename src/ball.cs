@@ -77,9 +77,7 @@ public class ball : MonoBehaviour {
 			
 			onlyonce = true;
 			
-			GameObject Camera = GameObject.Find("Camera").gameObject;
-			
-			Camera.SendMessage("GameStateMessage", "finished");
+			GameObject.Find("Camera").SendMessage("GameStateMessage", "finished");
 			
 			Disappear();
 
@@ -117,8 +115,7 @@ public class ball : MonoBehaviour {
 	{
 		if( other.gameObject.name == "Ding_Collider" )
 		{
-			GameObject Camera = GameObject.Find("Camera").gameObject;
-			Camera.animation.Play("CameraShake");
+			GameObject.Find("Camera").animation.Play("CameraShake");
 
 			GameObject SpritPartical = (GameObject)GameObject.Instantiate( particle );
 

@@ -72,8 +72,7 @@ public class hud : MonoBehaviour {
 			{
 				// The flag is cleared first so that the times-up message and sound fire only once.
 				gameStarted = false;
-				GameObject cameraGameObject = GameObject.Find("Camera").gameObject;
-				cameraGameObject.SendMessage("GameStateMessage", "TimesUp");
+				GameObject.Find("Camera").SendMessage("GameStateMessage", "TimesUp");
 				soundScript.PlaySound(13,false,1.0f);
 			}
 		}
