@@ -87,8 +87,8 @@ public class EndlessGameBgMaker : MonoBehaviour {
 			Vector2 newTreePos = new Vector2(x, transform.position.y + Random.Range(5,10));
 			
 			// Indices 0 to 8, so BgTrees needs at least 9 entries.
-			int y = Random.Range(0, 9);
-			GameObject myTree1 = (GameObject)Instantiate(BgTrees[y], newTreePos, Quaternion.identity);
+			int treeIndex = Random.Range(0, 9);
+			GameObject myTree1 = (GameObject)Instantiate(BgTrees[treeIndex], newTreePos, Quaternion.identity);
 			float a;
 			a = Random.Range(0.5f, 1f);
 			myTree1.transform.localScale = new Vector3(a, a, 0);
