@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules and branches the jobs rest on.
+/// The rules and branches that what a player does rests on.
 /// </summary>
 public class RuleTests : Play {
 	[Fact]

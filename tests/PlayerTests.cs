@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job of the game, as a player starts it.
+/// One test for each thing a player does with the game, started as a player starts it.
 /// </summary>
-public class JobTests : Play {
+public class PlayerTests : Play {
 	[Fact]
 	public void StartUpBarFillsThenOpensTheMenuWithItsMusic() {
 		string bar = Start("wait 1");
